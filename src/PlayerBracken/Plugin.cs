@@ -17,7 +17,7 @@ namespace PlayerBracken
         {
             // Plugin startup logic
             Logger.LogInfo($"Plugin {MyPluginInfo.PLUGIN_NAME} is loaded!");
-            Harmony.CreateAndPatchAll(Assembly.GetExecutingAssembly());
+            new Harmony(MyPluginInfo.PLUGIN_GUID).PatchAll(Assembly.GetExecutingAssembly());
 
             string assetDir = Path.Combine(Path.GetDirectoryName(base.Info.Location), "playerbracken.bundle");
             AssetBundle pickleman = AssetBundle.LoadFromFile(assetDir);
