@@ -19,10 +19,10 @@ namespace PlayerBracken
             Logger.LogInfo($"Plugin {MyPluginInfo.PLUGIN_NAME} is loaded!");
             new Harmony(MyPluginInfo.PLUGIN_GUID).PatchAll(Assembly.GetExecutingAssembly());
 
-            string bundlePath = Path.Combine(Path.GetDirectoryName(base.Info.Location), "playerbracken.bundle");
+            string bundlePath = Path.Combine(Path.GetDirectoryName(Info.Location), "playerbracken.bundle");
             AssetBundle bundle = AssetBundle.LoadFromFile(bundlePath);
 
-            Plugin.Visuals = bundle.LoadAsset<GameObject>("assets/raecomission/animcontainer.prefab");
+            Visuals = bundle.LoadAsset<GameObject>("assets/raecomission/animcontainer.prefab");
             showPlayerNameText = Config.Bind("PlayerBracken",
                                 "ShowPlayerNameAboveBracken",
                                 false,
