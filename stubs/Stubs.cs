@@ -89,7 +89,7 @@ namespace UnityEngine
 
 namespace BepInEx
 {
-    public class BepInPlugin(string GUID, string Name, string Version) : Attribute { public string GUID = GUID, Name = Name, Version = Version; }
+    public class BepInPlugin : Attribute { public string GUID; public BepInPlugin(string GUID, string Name, string Version) => this.GUID = GUID; }
 
     public record PluginInfo(string Location);
     public class ManualLogSource { public void LogInfo(object data) => Console.WriteLine(data); }
@@ -118,7 +118,7 @@ namespace BepInEx.Configuration
 
 namespace GameNetcodeStuff
 {
-    public class PlayerControllerB : MonoBehaviour { public string playerUsername; }
+    public class PlayerControllerB { public string playerUsername; }
 }
 
 namespace TMPro
@@ -133,7 +133,7 @@ public class FlowermanAI : MonoBehaviour
     public virtual void Start() { } // virtual: not inlined, so patchable
 }
 
-public class StartOfRound : MonoBehaviour
+public class StartOfRound
 {
     public static StartOfRound Instance;
     public GameNetcodeStuff.PlayerControllerB[] allPlayerScripts;
