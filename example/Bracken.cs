@@ -10,6 +10,6 @@ var bracken = GameObject.Instantiate(AssetBundle.LoadFromFile("stubs/flowerman.b
 var ai = bracken.GetComponent<FlowermanAI>();
 ai.Start();
 
-var lod1 = bracken.transform.Find("FlowermanModel").Find("LOD1").GetComponent<SkinnedMeshRenderer>();
+var renderers = bracken.GetComponentsInChildren<SkinnedMeshRenderer>();
 var name = bracken.GetComponentsInChildren<TMPro.TextMeshProUGUI>(true)[0];
-Console.WriteLine($"Own model shown: {lod1.enabled}, hand grip: {ai.rightHandGrip.gameObject.name}, name above: {(name.gameObject.activeSelf ? name.text : "none")}");
+Console.WriteLine($"Own model shown: {renderers[0].enabled}, player model layer: {renderers[^1].gameObject.layer}, hand grip: {ai.rightHandGrip.gameObject.name}, name above: {(name.gameObject.activeSelf ? name.text : "none")}");
